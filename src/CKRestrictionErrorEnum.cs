@@ -1,0 +1,11 @@
+namespace SelsaNo
+{
+    /// <summary>
+    /// CKRestrictionOk is the implicit 0.
+    /// </summary>
+    public enum CKRestrictionErrorEnum
+    {
+        CKRestrictionInvalid = -1,
+        CKRestrictionOk,
+    }
+}
