@@ -383,6 +383,32 @@ namespace SelsaNo
 			return pszErrorText.ToString();
 		}
 
+		public unsafe CKKillErrorEnum KillLicense(System.Text.StringBuilder pszErrorText)
+		{
+			CKKillErrorEnum retVal = (CKKillErrorEnum)(-1003);
+
+			if (pszErrorText != null)
+			{
+				m_nLastFunctionCode = CKExplainEnum.CKKillLicenseError;
+
+				// The engine writes its text into a zeroed native buffer of 100 bytes, which is
+				// appended to the builder and freed.
+				sbyte* tempLpszText = (sbyte*)ElsaLinModule.@new(100);
+				ElsaLinModule.memset(tempLpszText, 0, 100);
+				retVal = (CKKillErrorEnum)ElsaLinModule.KillLicense(tempLpszText);
+				pszErrorText.Append(new string(tempLpszText));
+				ElsaLinModule.delete(tempLpszText);
+				m_nLastErrorCode = (int)retVal;
+			}
+			else
+			{
+				retVal = (CKKillErrorEnum)(-1001);
+				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
+				m_nLastErrorCode = -1001;
+			}
+			return retVal;
+		}
+
 		public CKTryErrorEnum ReadyToTry(int nOptLevel, int nDays)
 		{
 			CKTryErrorEnum retVal = (CKTryErrorEnum)(-1003);
@@ -622,6 +648,96 @@ namespace SelsaNo
 		public int FloatingLicenseGetNumEntries()
 		{
 			return m_nFloatingEntries;
+		}
+
+		/// <summary>
+		/// Takes a snapshot of the floating-licence users. On success the count is kept for
+		/// FloatingLicenseGetNumEntries, and record nRecordNumber, counted from 0, for
+		/// FloatingLicenseGetRecord; a number outside the snapshot gives -1002 with
+		/// CKElsaLinCOMInternal and keeps no record.
+		/// </summary>
+		public unsafe CKFloatSnapErrorEnum FloatingLicenseSnapshot(int nRecordNumber)
+		{
+			int nCount = 0;
+			uint nBytes;
+			FLS_REC* tempRecords = null;
+			CKFloatSnapErrorEnum retVal = (CKFloatSnapErrorEnum)(-1003);
+			m_nLastFunctionCode = CKExplainEnum.CKFloatSnapError;
+
+			// Asked first with no room, the engine answers CKFloatSnapBufferTooSmall with the
+			// number of records it holds.
+			retVal = (CKFloatSnapErrorEnum)ElsaLinModule.FloatingLicenseSnapshot(0, &nCount, null);
+			if (retVal == CKFloatSnapErrorEnum.CKFloatSnapBufferTooSmall)
+			{
+				nBytes = (uint)(nCount * sizeof(FLS_REC));
+				tempRecords = (FLS_REC*)ElsaLinModule.@new(nBytes);
+				ElsaLinModule.memset(tempRecords, 0, nBytes);
+				retVal = (CKFloatSnapErrorEnum)ElsaLinModule.FloatingLicenseSnapshot(0, &nCount, tempRecords);
+			}
+			if (retVal == CKFloatSnapErrorEnum.CKFloatSnapOk)
+			{
+				m_nFloatingEntries = nCount;
+				m_recFloating = null;
+				if (nRecordNumber >= 0 && nRecordNumber < nCount)
+				{
+					m_recFloating = new ElsaLinFloatRecord();
+					m_recFloating.put_nStartTime(tempRecords[nRecordNumber].nStartTime);
+					m_recFloating.put_nStatus(tempRecords[nRecordNumber].nStatus);
+					m_recFloating.put_nUpdate(tempRecords[nRecordNumber].nUpdate);
+					m_recFloating.put_nId(tempRecords[nRecordNumber].nId);
+				}
+				else
+				{
+					retVal = (CKFloatSnapErrorEnum)(-1002);
+					m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
+				}
+			}
+			if (tempRecords != null)
+			{
+				ElsaLinModule.delete(tempRecords);
+			}
+			m_nLastErrorCode = (int)retVal;
+			return retVal;
+		}
+
+		/// <summary>
+		/// Returns the record kept by the last FloatingLicenseSnapshot as is, which may be null. No
+		/// native call is made.
+		/// </summary>
+		public ElsaLinFloatRecord FloatingLicenseGetRecord()
+		{
+			return m_recFloating;
+		}
+
+		/// <summary>
+		/// Reads the drive's model, serial and firmware for GetDriveModel, GetDriveSerial and
+		/// GetDriveFirmware. They are kept only when the result is CKHardOk.
+		/// </summary>
+		public unsafe CKHardErrorEnum GetDrivePermanentSerialData()
+		{
+			CKHardErrorEnum retVal = (CKHardErrorEnum)(-1003);
+			m_nLastFunctionCode = CKExplainEnum.CKHardDriveError;
+
+			// Sized for the drive's identify fields of 40, 20 and 8 characters, each with its
+			// terminator.
+			sbyte* tempLpszModel = (sbyte*)ElsaLinModule.@new(41);
+			sbyte* tempLpszSerial = (sbyte*)ElsaLinModule.@new(21);
+			sbyte* tempLpszFirmware = (sbyte*)ElsaLinModule.@new(9);
+			ElsaLinModule.memset(tempLpszModel, 0, 41);
+			ElsaLinModule.memset(tempLpszSerial, 0, 21);
+			ElsaLinModule.memset(tempLpszFirmware, 0, 9);
+			retVal = (CKHardErrorEnum)ElsaLinModule.GetDrivePermanentSerialData(tempLpszModel, tempLpszSerial, tempLpszFirmware);
+			if (retVal == CKHardErrorEnum.CKHardOk)
+			{
+				m_pstrDriveModel = new string(tempLpszModel);
+				m_pstrDriveSerial = new string(tempLpszSerial);
+				m_pstrDriveFirmware = new string(tempLpszFirmware);
+			}
+			ElsaLinModule.delete(tempLpszModel);
+			ElsaLinModule.delete(tempLpszSerial);
+			ElsaLinModule.delete(tempLpszFirmware);
+			m_nLastErrorCode = (int)retVal;
+			return retVal;
 		}
 
 		/// <summary>

@@ -7,7 +7,7 @@ using System.Security;
 /// beyond blittable types and pointers. Callers pass and receive unmanaged memory directly, so
 /// every pointer argument must stay pinned or native-allocated for the whole call.
 /// </summary>
-class Module
+class ElsaLinModule
 {
     /// <summary>
     /// SuppressUnmanagedCodeSecurity skips the code-access-security stack walk on each call, so any
