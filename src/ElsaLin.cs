@@ -23,7 +23,7 @@ namespace SelsaNo
 
 		public int ckChallenge(int nRandom1, int nRandom2)
 		{
-			int retVal = -1003;
+			int retVal = (int)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKAuthError;
 
 			// Both arguments are cut to their low 16 bits before the native call: 70000 becomes
@@ -35,7 +35,7 @@ namespace SelsaNo
 
 		public int ElsaLinVersion()
 		{
-			int retVal = -1003;
+			int retVal = (int)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKAuthError;
 
 			retVal = ElsaLinModule.ElsalinVersion();
@@ -54,8 +54,9 @@ namespace SelsaNo
 			int i;
 			byte[] lpsz8Dir = null;
 			System.Text.UTF8Encoding enc = null;
-			// -1003 is only a placeholder, because every path assigns a result before returning.
-			CKDirectErrorEnum retVal = (CKDirectErrorEnum)(-1003);
+			// CKInternalUndef is only a placeholder, because every path assigns a result before
+			// returning.
+			CKDirectErrorEnum retVal = (CKDirectErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 
 			if (pstrDirectory != null)
 			{
@@ -83,8 +84,8 @@ namespace SelsaNo
 			}
 			else
 			{
-				retVal = (CKDirectErrorEnum)(-1001);
-				m_nLastErrorCode = -1001;
+				retVal = (CKDirectErrorEnum)CKInternalErrorEnum.CKInternalNullPointer;
+				m_nLastErrorCode = (int)CKInternalErrorEnum.CKInternalNullPointer;
 				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
 			}
 			return retVal;
@@ -112,7 +113,7 @@ namespace SelsaNo
 
 		public CKGet1ErrorEnum Get1RestInfo(CKWhichEnum nWhich)
 		{
-			CKGet1ErrorEnum retVal = (CKGet1ErrorEnum)(-1003);
+			CKGet1ErrorEnum retVal = (CKGet1ErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKAuthError;
 
 			retVal = (CKGet1ErrorEnum)ElsaLinModule.Get1RestInfo((int)nWhich);
@@ -122,7 +123,7 @@ namespace SelsaNo
 
 		public unsafe CKAuthErrorEnum GetAuthorization(int* pnOptLevel, int nDecrement)
 		{
-			CKAuthErrorEnum retVal = (CKAuthErrorEnum)(-1003);
+			CKAuthErrorEnum retVal = (CKAuthErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 
 			// A null pointer is rejected before the native call. The native side reads the target
 			// as uint, so a negative level is seen as a large unsigned value.
@@ -134,16 +135,16 @@ namespace SelsaNo
 			}
 			else
 			{
-				retVal = (CKAuthErrorEnum)(-1001);
+				retVal = (CKAuthErrorEnum)CKInternalErrorEnum.CKInternalNullPointer;
 				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
-				m_nLastErrorCode = -1001;
+				m_nLastErrorCode = (int)CKInternalErrorEnum.CKInternalNullPointer;
 			}
 			return retVal;
 		}
 
 		public CKAuthErrorEnum GetAuthorization2(int nDecrement)
 		{
-			CKAuthErrorEnum retVal = (CKAuthErrorEnum)(-1003);
+			CKAuthErrorEnum retVal = (CKAuthErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKAuthError;
 
 			retVal = (CKAuthErrorEnum)ElsaLinModule.GetAuthorization2(nDecrement);
@@ -190,7 +191,7 @@ namespace SelsaNo
 			byte[] lpStr8OpMode = null;
 			byte[] lpStr8ConnectType = null;
 			byte[] lpStr8LicenseDir = null;
-			int retVal = -1003;
+			int retVal = (int)CKInternalErrorEnum.CKInternalUndef;
 
 			System.Text.UTF8Encoding optEnc = null;
 			System.Text.UTF8Encoding connectEnc = null;
@@ -241,8 +242,8 @@ namespace SelsaNo
 			}
 			else
 			{
-				retVal = -1001;
-				m_nLastErrorCode = -1001;
+				retVal = (int)CKInternalErrorEnum.CKInternalNullPointer;
+				m_nLastErrorCode = (int)CKInternalErrorEnum.CKInternalNullPointer;
 				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
 			}
 			return retVal;
@@ -260,7 +261,7 @@ namespace SelsaNo
 
 		public CKCopiesErrorEnum GetNumCopies()
 		{
-			CKCopiesErrorEnum retVal = (CKCopiesErrorEnum)(-1003);
+			CKCopiesErrorEnum retVal = (CKCopiesErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKAuthError;
 
 			retVal = (CKCopiesErrorEnum)ElsaLinModule.GetNumCopies();
@@ -280,7 +281,7 @@ namespace SelsaNo
 
 		public CKOptionErrorEnum GetOption(int nNumberOfOptions, int nOptionNumber)
 		{
-			CKOptionErrorEnum retVal = (CKOptionErrorEnum)(-1003);
+			CKOptionErrorEnum retVal = (CKOptionErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKAuthError;
 
 			retVal = (CKOptionErrorEnum)ElsaLinModule.GetOption(nNumberOfOptions, nOptionNumber);
@@ -303,7 +304,7 @@ namespace SelsaNo
 			byte[] lpStr8PathCode = null;
 			byte[] lpStr8Mkey = null;
 			byte[] lpStr8Ukey = null;
-			CKInitErrorEnum retVal = (CKInitErrorEnum)(-1003);
+			CKInitErrorEnum retVal = (CKInitErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 
 			System.Text.UTF8Encoding pathEnc = null;
 			System.Text.UTF8Encoding mkeyEnc = null;
@@ -353,9 +354,9 @@ namespace SelsaNo
 			}
 			else
 			{
-				retVal = (CKInitErrorEnum)(-1001);
+				retVal = (CKInitErrorEnum)CKInternalErrorEnum.CKInternalNullPointer;
 				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
-				m_nLastErrorCode = -1001;
+				m_nLastErrorCode = (int)CKInternalErrorEnum.CKInternalNullPointer;
 			}
 			return retVal;
 		}
@@ -366,7 +367,7 @@ namespace SelsaNo
 		/// </summary>
 		public int IsEasyLicense()
 		{
-			int retVal = -1003;
+			int retVal = (int)CKInternalErrorEnum.CKInternalUndef;
 
 			retVal = ElsaLinModule.IsEasyLicense();
 			return retVal;
@@ -385,7 +386,7 @@ namespace SelsaNo
 
 		public unsafe CKKillErrorEnum KillLicense(System.Text.StringBuilder pszErrorText)
 		{
-			CKKillErrorEnum retVal = (CKKillErrorEnum)(-1003);
+			CKKillErrorEnum retVal = (CKKillErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 
 			if (pszErrorText != null)
 			{
@@ -402,16 +403,16 @@ namespace SelsaNo
 			}
 			else
 			{
-				retVal = (CKKillErrorEnum)(-1001);
+				retVal = (CKKillErrorEnum)CKInternalErrorEnum.CKInternalNullPointer;
 				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
-				m_nLastErrorCode = -1001;
+				m_nLastErrorCode = (int)CKInternalErrorEnum.CKInternalNullPointer;
 			}
 			return retVal;
 		}
 
 		public CKTryErrorEnum ReadyToTry(int nOptLevel, int nDays)
 		{
-			CKTryErrorEnum retVal = (CKTryErrorEnum)(-1003);
+			CKTryErrorEnum retVal = (CKTryErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKReadyToTryError;
 
 			// A negative option level wraps to a large unsigned value: -2 becomes 4294967294. The
@@ -423,7 +424,7 @@ namespace SelsaNo
 
 		public CKTryErrorEnum ReadyToTryDays(int nOptLevel, int nDays, int nVersion, int nCopies)
 		{
-			CKTryErrorEnum retVal = (CKTryErrorEnum)(-1003);
+			CKTryErrorEnum retVal = (CKTryErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKReadyToTryError;
 
 			retVal = (CKTryErrorEnum)ElsaLinModule.ReadyToTryDays((uint)nOptLevel, nDays, nVersion, nCopies);
@@ -433,7 +434,7 @@ namespace SelsaNo
 
 		public CKTryErrorEnum ReadyToTryRuns(int nOptLevel, int nRuns, int nVersion, int nCopies)
 		{
-			CKTryErrorEnum retVal = (CKTryErrorEnum)(-1003);
+			CKTryErrorEnum retVal = (CKTryErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKReadyToTryError;
 
 			retVal = (CKTryErrorEnum)ElsaLinModule.ReadyToTryRuns((uint)nOptLevel, nRuns, nVersion, nCopies);
@@ -446,7 +447,7 @@ namespace SelsaNo
 			int i;
 			byte[] lpsz8Dir = null;
 			System.Text.UTF8Encoding enc = null;
-			CKRegisterErrorEnum retVal = (CKRegisterErrorEnum)(-1003);
+			CKRegisterErrorEnum retVal = (CKRegisterErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 
 			if (pstrDirectory != null)
 			{
@@ -468,9 +469,9 @@ namespace SelsaNo
 			}
 			else
 			{
-				retVal = (CKRegisterErrorEnum)(-1001);
+				retVal = (CKRegisterErrorEnum)CKInternalErrorEnum.CKInternalNullPointer;
 				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
-				m_nLastErrorCode = -1001;
+				m_nLastErrorCode = (int)CKInternalErrorEnum.CKInternalNullPointer;
 			}
 			return retVal;
 		}
@@ -480,7 +481,7 @@ namespace SelsaNo
 			int i;
 			byte[] lpStr8Key = null;
 			System.Text.UTF8Encoding keyEnc = null;
-			CKKeyErrorEnum retVal = (CKKeyErrorEnum)(-1003);
+			CKKeyErrorEnum retVal = (CKKeyErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 
 			if (pstrSiteKey != null)
 			{
@@ -502,9 +503,9 @@ namespace SelsaNo
 			}
 			else
 			{
-				retVal = (CKKeyErrorEnum)(-1001);
+				retVal = (CKKeyErrorEnum)CKInternalErrorEnum.CKInternalNullPointer;
 				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
-				m_nLastErrorCode = -1001;
+				m_nLastErrorCode = (int)CKInternalErrorEnum.CKInternalNullPointer;
 			}
 			return retVal;
 		}
@@ -524,7 +525,7 @@ namespace SelsaNo
 			int i;
 			byte[] lpsz8Dir = null;
 			System.Text.UTF8Encoding enc = null;
-			CKInErrorEnum retVal = (CKInErrorEnum)(-1003);
+			CKInErrorEnum retVal = (CKInErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 
 			if (pstrDirectory != null)
 			{
@@ -546,9 +547,9 @@ namespace SelsaNo
 			}
 			else
 			{
-				retVal = (CKInErrorEnum)(-1001);
+				retVal = (CKInErrorEnum)CKInternalErrorEnum.CKInternalNullPointer;
 				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
-				m_nLastErrorCode = -1001;
+				m_nLastErrorCode = (int)CKInternalErrorEnum.CKInternalNullPointer;
 			}
 			return retVal;
 		}
@@ -558,7 +559,7 @@ namespace SelsaNo
 			int i;
 			byte[] lpsz8Dir = null;
 			System.Text.UTF8Encoding enc = null;
-			CKOutErrorEnum retVal = (CKOutErrorEnum)(-1003);
+			CKOutErrorEnum retVal = (CKOutErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 
 			if (pstrDirectory != null)
 			{
@@ -580,9 +581,9 @@ namespace SelsaNo
 			}
 			else
 			{
-				retVal = (CKOutErrorEnum)(-1001);
+				retVal = (CKOutErrorEnum)CKInternalErrorEnum.CKInternalNullPointer;
 				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
-				m_nLastErrorCode = -1001;
+				m_nLastErrorCode = (int)CKInternalErrorEnum.CKInternalNullPointer;
 			}
 			return retVal;
 		}
@@ -603,7 +604,7 @@ namespace SelsaNo
 			int i;
 			byte[] lpsz8Dir = null;
 			System.Text.UTF8Encoding enc = null;
-			CKAcquireErrorEnum retVal = (CKAcquireErrorEnum)(-1003);
+			CKAcquireErrorEnum retVal = (CKAcquireErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 
 			if (pstrDirectory != null)
 			{
@@ -625,9 +626,9 @@ namespace SelsaNo
 			}
 			else
 			{
-				retVal = (CKAcquireErrorEnum)(-1001);
+				retVal = (CKAcquireErrorEnum)CKInternalErrorEnum.CKInternalNullPointer;
 				m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
-				m_nLastErrorCode = -1001;
+				m_nLastErrorCode = (int)CKInternalErrorEnum.CKInternalNullPointer;
 			}
 			return retVal;
 		}
@@ -661,7 +662,7 @@ namespace SelsaNo
 			int nCount = 0;
 			uint nBytes;
 			FLS_REC* tempRecords = null;
-			CKFloatSnapErrorEnum retVal = (CKFloatSnapErrorEnum)(-1003);
+			CKFloatSnapErrorEnum retVal = (CKFloatSnapErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKFloatSnapError;
 
 			// Asked first with no room, the engine answers CKFloatSnapBufferTooSmall with the
@@ -688,7 +689,7 @@ namespace SelsaNo
 				}
 				else
 				{
-					retVal = (CKFloatSnapErrorEnum)(-1002);
+					retVal = (CKFloatSnapErrorEnum)CKInternalErrorEnum.CKInternalFloatRecordNumber;
 					m_nLastFunctionCode = CKExplainEnum.CKElsaLinCOMInternal;
 				}
 			}
@@ -715,7 +716,7 @@ namespace SelsaNo
 		/// </summary>
 		public unsafe CKHardErrorEnum GetDrivePermanentSerialData()
 		{
-			CKHardErrorEnum retVal = (CKHardErrorEnum)(-1003);
+			CKHardErrorEnum retVal = (CKHardErrorEnum)CKInternalErrorEnum.CKInternalUndef;
 			m_nLastFunctionCode = CKExplainEnum.CKHardDriveError;
 
 			// Sized for the drive's identify fields of 40, 20 and 8 characters, each with its
