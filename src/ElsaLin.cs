@@ -67,7 +67,7 @@ namespace SelsaNo
 				// buffer is 6 bytes including the terminator.
 				lpsz8Dir = enc.GetBytes(pstrDirectory);
 				sbyte* tempLpsz8Dir;
-			tempLpsz8Dir = (sbyte*)ElsaLinModule.@new((uint)(lpsz8Dir.Length + 1));
+				tempLpsz8Dir = (sbyte*)ElsaLinModule.@new((uint)(lpsz8Dir.Length + 1));
 
 				// Copied byte by byte into native memory and then zero-terminated. Bytes above 127
 				// keep their bit pattern as negative sbyte values, so 0xC3 becomes -61.
@@ -206,7 +206,7 @@ namespace SelsaNo
 				optEnc = new System.Text.UTF8Encoding();
 				lpStr8OpMode = optEnc.GetBytes(pstrOperationMode);
 				sbyte* tempLpStr8OpMode;
-			tempLpStr8OpMode = (sbyte*)ElsaLinModule.@new((uint)(lpStr8OpMode.Length + 1));
+				tempLpStr8OpMode = (sbyte*)ElsaLinModule.@new((uint)(lpStr8OpMode.Length + 1));
 
 				for (i = 0; i < lpStr8OpMode.Length; i++)
 				{
@@ -216,7 +216,7 @@ namespace SelsaNo
 				connectEnc = new System.Text.UTF8Encoding();
 				lpStr8ConnectType = connectEnc.GetBytes(pstrConnectionType);
 				sbyte* tempLpStr8ConnectType;
-			tempLpStr8ConnectType = (sbyte*)ElsaLinModule.@new((uint)(lpStr8ConnectType.Length + 1));
+				tempLpStr8ConnectType = (sbyte*)ElsaLinModule.@new((uint)(lpStr8ConnectType.Length + 1));
 
 				for (j = 0; j < lpStr8ConnectType.Length; j++)
 				{
@@ -226,7 +226,7 @@ namespace SelsaNo
 				locateEnc = new System.Text.UTF8Encoding();
 				lpStr8LicenseDir = locateEnc.GetBytes(pstrLicenseLocation);
 				sbyte* tempLpStr8LicenseDir;
-			tempLpStr8LicenseDir = (sbyte*)ElsaLinModule.@new((uint)(lpStr8LicenseDir.Length + 1));
+				tempLpStr8LicenseDir = (sbyte*)ElsaLinModule.@new((uint)(lpStr8LicenseDir.Length + 1));
 
 				for (k = 0; k < lpStr8LicenseDir.Length; k++)
 				{
@@ -318,7 +318,7 @@ namespace SelsaNo
 				pathEnc = new System.Text.UTF8Encoding();
 				lpStr8PathCode = pathEnc.GetBytes(pstrFilePath);
 				sbyte* tempLpStr8PathCode;
-			tempLpStr8PathCode = (sbyte*)ElsaLinModule.@new((uint)(lpStr8PathCode.Length + 1));
+				tempLpStr8PathCode = (sbyte*)ElsaLinModule.@new((uint)(lpStr8PathCode.Length + 1));
 
 				for (i = 0; i < lpStr8PathCode.Length; i++)
 				{
@@ -328,7 +328,7 @@ namespace SelsaNo
 				mkeyEnc = new System.Text.UTF8Encoding();
 				lpStr8Mkey = mkeyEnc.GetBytes(pstrMasterKey);
 				sbyte* tempLpStr8Mkey;
-			tempLpStr8Mkey = (sbyte*)ElsaLinModule.@new((uint)(lpStr8Mkey.Length + 1));
+				tempLpStr8Mkey = (sbyte*)ElsaLinModule.@new((uint)(lpStr8Mkey.Length + 1));
 
 				for (j = 0; j < lpStr8Mkey.Length; j++)
 				{
@@ -338,7 +338,7 @@ namespace SelsaNo
 				ukeyEnc = new System.Text.UTF8Encoding();
 				lpStr8Ukey = ukeyEnc.GetBytes(pstrUserKey);
 				sbyte* tempLpStr8Ukey;
-			tempLpStr8Ukey = (sbyte*)ElsaLinModule.@new((uint)(lpStr8Ukey.Length + 1));
+				tempLpStr8Ukey = (sbyte*)ElsaLinModule.@new((uint)(lpStr8Ukey.Length + 1));
 
 				for (k = 0; k < lpStr8Ukey.Length; k++)
 				{
@@ -456,7 +456,7 @@ namespace SelsaNo
 				enc = new System.Text.UTF8Encoding();
 				lpsz8Dir = enc.GetBytes(pstrDirectory);
 				sbyte* tempLpsz8Dir;
-			tempLpsz8Dir = (sbyte*)ElsaLinModule.@new((uint)(lpsz8Dir.Length + 1));
+				tempLpsz8Dir = (sbyte*)ElsaLinModule.@new((uint)(lpsz8Dir.Length + 1));
 
 				for (i = 0; i < lpsz8Dir.Length; i++)
 				{
@@ -490,7 +490,7 @@ namespace SelsaNo
 				keyEnc = new System.Text.UTF8Encoding();
 				lpStr8Key = keyEnc.GetBytes(pstrSiteKey);
 				sbyte* tempLpStr8Key;
-			tempLpStr8Key = (sbyte*)ElsaLinModule.@new((uint)(lpStr8Key.Length + 1));
+				tempLpStr8Key = (sbyte*)ElsaLinModule.@new((uint)(lpStr8Key.Length + 1));
 
 				for (i = 0; i < lpStr8Key.Length; i++)
 				{
@@ -534,7 +534,7 @@ namespace SelsaNo
 				enc = new System.Text.UTF8Encoding();
 				lpsz8Dir = enc.GetBytes(pstrDirectory);
 				sbyte* tempLpsz8Dir;
-			tempLpsz8Dir = (sbyte*)ElsaLinModule.@new((uint)(lpsz8Dir.Length + 1));
+				tempLpsz8Dir = (sbyte*)ElsaLinModule.@new((uint)(lpsz8Dir.Length + 1));
 
 				for (i = 0; i < lpsz8Dir.Length; i++)
 				{
@@ -568,7 +568,7 @@ namespace SelsaNo
 				enc = new System.Text.UTF8Encoding();
 				lpsz8Dir = enc.GetBytes(pstrDirectory);
 				sbyte* tempLpsz8Dir;
-			tempLpsz8Dir = (sbyte*)ElsaLinModule.@new((uint)(lpsz8Dir.Length + 1));
+				tempLpsz8Dir = (sbyte*)ElsaLinModule.@new((uint)(lpsz8Dir.Length + 1));
 
 				for (i = 0; i < lpsz8Dir.Length; i++)
 				{
@@ -613,7 +613,7 @@ namespace SelsaNo
 				enc = new System.Text.UTF8Encoding();
 				lpsz8Dir = enc.GetBytes(pstrDirectory);
 				sbyte* tempLpsz8Dir;
-			tempLpsz8Dir = (sbyte*)ElsaLinModule.@new((uint)(lpsz8Dir.Length + 1));
+				tempLpsz8Dir = (sbyte*)ElsaLinModule.@new((uint)(lpsz8Dir.Length + 1));
 
 				for (i = 0; i < lpsz8Dir.Length; i++)
 				{
